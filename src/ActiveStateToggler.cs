@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ActiveStateToggler : MonoBehaviour
+{
+  /// <summary>
+  /// Inverts activeSelf, so calling it twice restores the original state.
+  /// </summary>
+  public void ToggleActive()
+  {
+    gameObject.SetActive(!gameObject.activeSelf);
+  }
+}

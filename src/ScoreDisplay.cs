@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScoreDisplay : MonoBehaviour
+{
+    private Text myText;
+    private ScoreKeeper scoreKeeper;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        myText = GetComponent<Text>();
+        scoreKeeper = FindObjectOfType<ScoreKeeper>();
+
+        //Display score
+        myText.text = "Cat " + scoreKeeper.catScore + " - " + scoreKeeper.ownerScore + " Owner";
+    }
+}

@@ -1,0 +1,71 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves a character in range to the partner landing when its interact button is pressed.
+/// </summary>
+public class Stair : MonoBehaviour
+{
+    [SerializeField] private Transform partnerTransform;
+
+    private Vector3 offset = new Vector3(0f, 0f, 0f);
+
+    private float heightOffset;
+
+    private bool isInteracting;
+    private GameObject interactObject;
+
+    [SerializeField] private Sprite open;
+    [SerializeField] private Sprite closed;
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (isInteracting)
+        {
+            string inputKey;
+
+            if (interactObject.CompareTag("Cat"))
+            {
+                inputKey = "CatInteract";
+            }
+            else
+            {
+                inputKey = "OwnerInteract";
+            }
+
+            if (interactObject.CompareTag("Cat") || interactObject.CompareTag("Owner"))
+            {
+                if (Input.GetButtonDown(inputKey))
+                {
+                    //Take height of the character and calculate position offset to place character on top of stairs landing at y position
+                    heightOffset = interactObject.GetComponent<Movement>().GetHeight()/2f;
+                    // Z is kept from the character so its draw depth is unchanged.
+                    offset = new Vector3(partnerTransform.position.x, partnerTransform.position.y + heightOffset, interactObject.transform.position.z);
+                    interactObject.transform.position = offset;
+                }
+            }
+        }
+    }
+
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        // Set before the tag check, so any collider entering replaces the stored object.
+        interactObject = collision.gameObject;
+        if (interactObject.CompareTag("Cat") || interactObject.CompareTag("Owner"))
+        {
+            isInteracting = true;
+            GetComponent<SpriteRenderer>().sprite = open;
+        }
+    }
+
+    private void OnTriggerExit2D(Collider2D collision)
+    {
+        // Checks the stored object, not the one leaving, so another collider's exit can close the
+        // stair.
+        if (interactObject.CompareTag("Cat") || interactObject.CompareTag("Owner"))
+        {
+            isInteracting = false;
+            GetComponent<SpriteRenderer>().sprite = closed;
+        }
+    }
+}
