@@ -1,0 +1,39 @@
+// Stand-in for the Unity engine: scenes by build index; the host lays each one out on sceneLoaded.
+using System;
+
+namespace UnityEngine.SceneManagement;
+
+public struct Scene
+{
+    public int buildIndex { get; internal set; }
+}
+
+public static class SceneManager
+{
+    internal static int activeIndex;
+    internal static int? requestedIndex;
+
+    public static event Action<Scene> sceneLoaded;
+
+    // The scene is loaded at the end of the frame.
+    public static void LoadScene(int sceneBuildIndex)
+    {
+        requestedIndex = sceneBuildIndex;
+    }
+
+    public static Scene GetActiveScene()
+    {
+        return new Scene { buildIndex = activeIndex };
+    }
+
+    internal static void LoadRequested()
+    {
+        if (requestedIndex == null)
+        {
+            return;
+        }
+        activeIndex = requestedIndex.Value;
+        requestedIndex = null;
+        sceneLoaded?.Invoke(GetActiveScene());
+    }
+}
