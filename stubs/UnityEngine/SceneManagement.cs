@@ -26,12 +26,9 @@ public static class SceneManager
         return new Scene { buildIndex = activeIndex };
     }
 
+    // Called by World.Frame once a scene is requested.
     internal static void LoadRequested()
     {
-        if (requestedIndex == null)
-        {
-            return;
-        }
         activeIndex = requestedIndex.Value;
         requestedIndex = null;
         sceneLoaded?.Invoke(GetActiveScene());
