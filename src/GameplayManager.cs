@@ -16,7 +16,7 @@ public class GameplayManager : MonoBehaviour
 
     void Start()
     {
-        scoreKeeper = FindObjectOfType<ScoreKeeper>();
+        scoreKeeper = ScoreKeeper.scoreKeeper;
     }
 
     private void Update()

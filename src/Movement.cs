@@ -58,7 +58,7 @@ public class Movement : MonoBehaviour
         {
             transform.localScale = new Vector3(ogXScale, transform.localScale.y, transform.localScale.z);
         }
-        else
+        else if (canMove)
         {
             transform.localScale = new Vector3(-ogXScale, transform.localScale.y, transform.localScale.z);
         }

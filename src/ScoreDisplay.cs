@@ -10,7 +10,7 @@ public class ScoreDisplay : MonoBehaviour
     void Start()
     {
         myText = GetComponent<Text>();
-        scoreKeeper = FindObjectOfType<ScoreKeeper>();
+        scoreKeeper = ScoreKeeper.scoreKeeper;
 
         //Display score
         myText.text = "Cat " + scoreKeeper.catScore + " - " + scoreKeeper.ownerScore + " Owner";

@@ -9,8 +9,8 @@ public class ScoreKeeper : MonoBehaviour
     public int ownerScore;
     public int catScore;
 
-    // Start is called before the first frame update
-    void Start()
+    // Awake is called before any Start, so no other script finds a duplicate
+    void Awake()
     {
         //So scores don't get erased between scenes
         if (scoreKeeper != null && scoreKeeper != this)

@@ -49,10 +49,9 @@ public class Stair : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // Set before the tag check, so any collider entering replaces the stored object.
-        interactObject = collision.gameObject;
-        if (interactObject.CompareTag("Cat") || interactObject.CompareTag("Owner"))
+        if (collision.gameObject.CompareTag("Cat") || collision.gameObject.CompareTag("Owner"))
         {
+            interactObject = collision.gameObject;
             isInteracting = true;
             GetComponent<SpriteRenderer>().sprite = open;
         }
@@ -60,9 +59,7 @@ public class Stair : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D collision)
     {
-        // Checks the stored object, not the one leaving, so another collider's exit can close the
-        // stair.
-        if (interactObject.CompareTag("Cat") || interactObject.CompareTag("Owner"))
+        if (collision.gameObject == interactObject)
         {
             isInteracting = false;
             GetComponent<SpriteRenderer>().sprite = closed;

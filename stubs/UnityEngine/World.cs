@@ -15,10 +15,11 @@ public static class World
 
     public static List<GameObject> objects { get; } = new List<GameObject>();
 
-    // Start for new scripts, trigger contacts, Update; then presses end and a requested scene loads.
+    // Awake and Start for new scripts, trigger contacts, Update; then presses end and a requested scene loads.
     public static void Frame(float deltaTime)
     {
         Time.deltaTime = deltaTime;
+        Scripts().Where(s => !s.started).ToList().ForEach(s => s.Call("Awake"));
         foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
         {
             script.started = true;

@@ -26,6 +26,7 @@ public class PlayTests : GameTest
         cat.SendMessage("KillMovementAndSpriteFlip");
         World.Frame(0.5f);
         Assert.Equal(5f, transform.position.x);
+        Assert.Equal(1f, transform.localScale.x);
         cat.SendMessage("RegainMovement");
         World.Frame(0.5f);
         Assert.Equal(3f, transform.position.x);
@@ -163,11 +164,18 @@ public class PlayTests : GameTest
         Assert.Equal("open", stairs[0].GetComponent<SpriteRenderer>().sprite.name);
         Input.Press("OwnerInteract");
         World.Frame(0.1f);
+        Make("Box");
         Input.Press("CatInteract");
         World.Frame(0.1f);
         Assert.Equal(new Vector3(0f, 10.5f, 2f), cat.transform.position);
         World.Frame(0.1f);
         Assert.Equal("closed", stairs[0].GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("open", stairs[1].GetComponent<SpriteRenderer>().sprite.name);
+
+        Player("Owner", 0f, -1f).transform.position = new Vector3(0f, 10f, 0f);
+        World.Frame(0.1f);
+        cat.transform.position = new Vector3(5f, 10f, 2f);
+        World.Frame(0.1f);
         Assert.Equal("open", stairs[1].GetComponent<SpriteRenderer>().sprite.name);
     }
 
