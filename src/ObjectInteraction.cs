@@ -64,7 +64,7 @@ public class ObjectInteraction : MonoBehaviour
             // newer one.
             colliderObject = collision.gameObject;
             //Change color to notify that scratching is possible
-            colliderObject.gameObject.GetComponent<SpriteRenderer>().color = Color.red;
+            colliderObject.GetComponent<SpriteRenderer>().color = Color.red;
             isInteracting = true;
         }
     }

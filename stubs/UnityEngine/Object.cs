@@ -65,7 +65,6 @@ public class GameObject : Object
 
     public string tag { get; set; } = "Untagged";
     public Transform transform { get; }
-    public GameObject gameObject => this;
     public bool activeSelf { get; private set; } = true;
 
     public void SetActive(bool value)
