@@ -7,7 +7,7 @@ public class Stair : MonoBehaviour
 {
     [SerializeField] private Transform partnerTransform;
 
-    private Vector3 offset = new Vector3(0f, 0f, 0f);
+    private Vector3 offset = Vector3.zero;
 
     private float heightOffset;
 

@@ -32,6 +32,8 @@ public struct Vector3
         this.y = y;
         this.z = z;
     }
+
+    public static Vector3 zero => new Vector3(0f, 0f, 0f);
 }
 
 public struct Quaternion
